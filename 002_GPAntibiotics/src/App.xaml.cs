@@ -1,0 +1,58 @@
+using System;
+using Xamarin.Forms;
+using Newtonsoft.Json.Linq;
+using Newtonsoft.Json;
+using System.Net.Http;
+
+namespace GPAntibiotics
+{
+	public partial class MainPage : ContentPage
+	{
+		public MainPage()
+		{
+			InitializeComponent ();
+
+			// Pages pushed from here show their back button with an empty title instead of this
+			// page's title.
+			NavigationPage.SetBackButtonTitle (this, "");
+		}
+	
+		async void TappedSettings (object sender, System.EventArgs e)
+		{
+			SettingsPage s = new SettingsPage ();
+		
+			await Navigation.PushAsync(s);
+		}
+
+		async void TappedAdult (object sender, System.EventArgs e)
+		{
+			// true opens the adult group; TappedChild passes false to the same page type.
+			SelectSystemPage s = new SelectSystemPage (true);
+			s.Title = "Adult";
+
+			await Navigation.PushAsync (s);
+		}
+
+		async void TappedChild (object sender, System.EventArgs e)
+		{
+			SelectSystemPage s = new SelectSystemPage (false);
+			s.Title = "Child";
+
+			await Navigation.PushAsync (s);
+		}
+
+		async void TappedImportantInfo (object sender, System.EventArgs e)
+		{
+			ImportantInfoPage s = new ImportantInfoPage ();
+
+			await Navigation.PushAsync (s);
+		}
+
+		async void TappedAbout (object sender, System.EventArgs e)
+		{
+			AboutPage s = new AboutPage ();
+
+			await Navigation.PushAsync (s);
+		}
+	}
+}
