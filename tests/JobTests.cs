@@ -37,7 +37,7 @@ namespace GPAntibiotics.Tests
         public void StartShowsMainPage()
         {
             Assert.Equal("GP Antibiotics", Current.Title);
-            Assert.Equal(new[] { "Adult", "Child", "Important Info", "About" }, Current.Descendants().OfType<Button>().Select(b => b.Text));
+            Assert.Equal(new[] { "Adult", "Child", "Important Info", "About", "Settings" }, Current.Descendants().OfType<Button>().Select(b => b.Text));
             Assert.Equal("mainPageIcon", ((FileImageSource)Find<Image>().Source).File);
         }
 
@@ -123,6 +123,16 @@ namespace GPAntibiotics.Tests
             var html = ((HtmlWebViewSource)Find<WebView>().Source).Html;
             Assert.Contains("<h2>Aims</h2>", html);
             Assert.Contains("<h2>Useful Links</h2>", html);
+        }
+
+        [Fact]
+        public void SettingsShowsSettingsPage()
+        {
+            Tap("Settings");
+
+            Assert.IsType<SettingsPage>(Current);
+            Assert.Equal("Settings", Current.Title);
+            Assert.Contains(Current.Descendants().OfType<Label>(), l => l.Text == "Start developing now");
         }
 
         [Fact]
