@@ -1,9 +1,9 @@
 // Stand-in for the Android device and Xamarin.Forms' Android platform (Forms.Init, the renderers
 // and MainActivity), neither of which can be had on these machines. It plays the platform's part for
-// the shared project: Device.PlatformServices and the ISystemResourcesProvider are its own, it starts
-// the app as MainActivity does (new App()), shows the current page of the navigation stack as text
-// and takes taps from standard input. Only what the app's pages call does work; the rest throws
-// NotSupportedException.
+// the shared project: Device.PlatformServices, the ISystemResourcesProvider and the
+// IAppVersionProvider are its own, it starts the app as MainActivity does (new App()), shows the
+// current page of the navigation stack as text and takes taps from standard input. Only what the
+// app's pages call does work; the rest throws NotSupportedException.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -13,9 +13,12 @@ using System.Reflection;
 using System.Text.RegularExpressions;
 using System.Threading;
 using System.Threading.Tasks;
+using System.Xml.Linq;
 using GPAntibiotics;
 using Xamarin.Forms;
 using Xamarin.Forms.Internals;
+
+[assembly: Dependency(typeof(DeviceStandIn.AppVersionProvider))]
 
 namespace DeviceStandIn
 {
@@ -131,6 +134,19 @@ namespace DeviceStandIn
     class SystemResourcesProvider : ISystemResourcesProvider
     {
         public IResourceDictionary GetSystemResources() => new ResourceDictionary();
+    }
+
+    /// <summary>The installed package's versionName, read from the app's AndroidManifest.xml.</summary>
+    class AppVersionProvider : IAppVersionProvider
+    {
+        public string AppVersion
+        {
+            get
+            {
+                using (var manifest = typeof(AppVersionProvider).Assembly.GetManifestResourceStream("AndroidManifest.xml"))
+                    return XDocument.Load(manifest).Root.Attribute(XName.Get("versionName", "http://schemas.android.com/apk/res/android")).Value;
+            }
+        }
     }
 
     class PlatformServices : IPlatformServices

@@ -1,5 +1,7 @@
 using System.Collections;
+using System.IO;
 using System.Linq;
+using System.Xml.Linq;
 using Xamarin.Forms;
 using Xunit;
 using GPAntibiotics;
@@ -123,6 +125,17 @@ namespace GPAntibiotics.Tests
             var html = ((HtmlWebViewSource)Find<WebView>().Source).Html;
             Assert.Contains("<h2>Aims</h2>", html);
             Assert.Contains("<h2>Useful Links</h2>", html);
+        }
+
+        [Fact]
+        public void AboutShowsTheManifestsVersion()
+        {
+            var manifest = XDocument.Load(Path.Combine(global::System.AppContext.BaseDirectory, "AndroidManifest.xml"));
+            var versionName = manifest.Root.Attribute(XName.Get("versionName", "http://schemas.android.com/apk/res/android")).Value;
+
+            Tap("About");
+
+            Assert.Contains("<p>App version: " + versionName + "</p>", ((HtmlWebViewSource)Find<WebView>().Source).Html);
         }
 
         [Fact]
