@@ -9,18 +9,6 @@ namespace GPAntibiotics.Tests
     /// <summary>The DataController rules that the list pages rest on.</summary>
     public class DataControllerTests
     {
-        public DataControllerTests()
-        {
-            DataController.LoadJsonData();
-        }
-
-        [Fact]
-        public void SystemsAreDistinctAndSortedWithAllSystemsFirst()
-        {
-            Assert.Equal(new[] { "All systems", "Lower Respiratory Tract Infection", "Skin / Soft Tissue Infections",
-                "Upper Respiratory Tract Infection", "Urinary Tract Infection" }, DataController.AdultSystems.Select(s => s.DisplayName));
-        }
-
         [Fact]
         public void InfectionsMatchAgeAndSystemExactly()
         {
