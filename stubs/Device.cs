@@ -59,7 +59,7 @@ namespace DeviceStandIn
     }
 
     /// <summary>A page drawn as text: labels, numbered buttons and list rows, colours as hex.</summary>
-    public class Screen
+    class Screen
     {
         public readonly List<Action> Taps = new List<Action>();
         public readonly string Text;
