@@ -17,14 +17,14 @@ namespace GPAntibiotics
 			NavigationPage.SetBackButtonTitle (this, "");
 		}
 	
-		async void TappedSettings (object sender, global::System.EventArgs e)
+		async void TappedSettings (object sender, EventArgs e)
 		{
 			SettingsPage s = new SettingsPage ();
 		
 			await Navigation.PushAsync(s);
 		}
 
-		async void TappedAdult (object sender, global::System.EventArgs e)
+		async void TappedAdult (object sender, EventArgs e)
 		{
 			// true opens the adult group; TappedChild passes false to the same page type.
 			SelectSystemPage s = new SelectSystemPage (true);
@@ -33,7 +33,7 @@ namespace GPAntibiotics
 			await Navigation.PushAsync (s);
 		}
 
-		async void TappedChild (object sender, global::System.EventArgs e)
+		async void TappedChild (object sender, EventArgs e)
 		{
 			SelectSystemPage s = new SelectSystemPage (false);
 			s.Title = "Child";
@@ -41,14 +41,14 @@ namespace GPAntibiotics
 			await Navigation.PushAsync (s);
 		}
 
-		async void TappedImportantInfo (object sender, global::System.EventArgs e)
+		async void TappedImportantInfo (object sender, EventArgs e)
 		{
 			ImportantInfoPage s = new ImportantInfoPage ();
 
 			await Navigation.PushAsync (s);
 		}
 
-		async void TappedAbout (object sender, global::System.EventArgs e)
+		async void TappedAbout (object sender, EventArgs e)
 		{
 			AboutPage s = new AboutPage ();
 
