@@ -35,7 +35,7 @@ namespace GPAntibiotics {
             // equal "Adult" exactly; any other spelling or case drops the row.
             AdultSystems = Infections
                         .Where(x => x.Age == "Adult")
-                        .GroupBy(test => test.System)
+                        .GroupBy(x => x.System)
                         .Select(grp => grp.First())
                         .OrderBy(x => x.System)
                         .Select(e => new System() { DisplayName = e.System })
@@ -46,7 +46,7 @@ namespace GPAntibiotics {
 
             ChildSystems = Infections
                         .Where(x => x.Age == "Child")
-                        .GroupBy(test => test.System)
+                        .GroupBy(x => x.System)
                         .Select(grp => grp.First())
                         .OrderBy(x => x.System)
                         .Select(e => new System() { DisplayName = e.System })
